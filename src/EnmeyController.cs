@@ -478,6 +478,6 @@ public class EnmeyController : MonoBehaviour {
 
 	void  Reset (){
 		// Runs when the component is reset in the editor and tags the object as an enemy.
-		gameObject.tag = "Enmey";
+		gameObject.tag = "enemy";
 	}
 }

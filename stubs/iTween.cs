@@ -151,7 +151,7 @@ public class iTween : MonoBehaviour
 				break;
 		}
 		if (p < 1) return;
-		Destroy(this);
+		UnityEngine.Engine.Remove(this);
 		if (args.Contains("oncomplete")) SendMessage((string)args["oncomplete"], SendMessageOptions.DontRequireReceiver);
 	}
 

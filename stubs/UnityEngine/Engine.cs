@@ -292,15 +292,18 @@ namespace UnityEngine
 				GameObject g = obj as GameObject;
 				Component c = obj as Component;
 				if (g != null) DestroyNow(g);
-				else if (c != null)
-				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && !c.gameObject.destroyed) SetLive(mb, false);
-					foreach (Coroutine co in coroutines) if (co.owner == c) co.done = true;
-					c.destroyed = true;
-					c.gameObject.components.Remove(c);
-				}
+				else if (c != null) Remove(c);
 			}
+		}
+
+		/// <summary>Takes a component off its object now.</summary>
+		internal static void Remove(Component c)
+		{
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb != null && !c.gameObject.destroyed) SetLive(mb, false);
+			foreach (Coroutine co in coroutines) if (co.owner == c) co.done = true;
+			c.destroyed = true;
+			c.gameObject.components.Remove(c);
 		}
 
 		static void DestroyNow(GameObject g)
