@@ -146,5 +146,4 @@ public abstract class World
 		return c.GetComponent<TheCubeThingScript>();
 	}
 
-	protected static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
 }
