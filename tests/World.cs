@@ -145,5 +145,4 @@ public abstract class World
 		Box(c, 1, 1, true);
 		return c.GetComponent<TheCubeThingScript>();
 	}
-
 }
