@@ -206,14 +206,11 @@ namespace UnityEngine
 
 		static GameObject Clone(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			bool wasPrefabMode = prefabMode;
-			prefabMode = false;
 			GameObject g = new GameObject(src.name);
-			prefabMode = wasPrefabMode;
 			g.tag = src.tag; g.layer = src.layer; g.activeSelf = src.activeSelf;
 			map[src] = g;
 			map[src.transform] = g.transform;
-			if (parent != null) { g.transform.parent = parent; }
+			if (parent != null) g.transform.parent = parent;
 			g.transform.localPosition = src.transform.localPosition;
 			g.transform.localRotation = src.transform.localRotation;
 			g.transform.localScale = src.transform.localScale;
