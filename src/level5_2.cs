@@ -387,7 +387,7 @@ g17sc.isdes=true;
 	
 	nowenemycount2++;
 	
-	Instantiate(enemy1,new Vector3(158.1168f,158.1168f,0),Quaternion.identity);
+	Instantiate(enemy1,new Vector3(158.1168f,5.999867f,0),Quaternion.identity);
 	
 	}
 	// nowstatus advances as x passes 20.4, 71.97, 77.92 and 121.5, one step per frame. Steps 3 and

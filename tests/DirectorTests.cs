@@ -188,6 +188,10 @@ public class DirectorTests : World
 		Assert.Equal(2, Count("enemy"));
 		Run(2.85f);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("grd").Count(o => o.transform.position.x > 52 && o.transform.position.x < 62));
+		At(140, 0, 6);
+		At(148);
+		GameObject last = GameObject.FindGameObjectsWithTag("enemy").Single(o => o.transform.position.x == 158.1168f);
+		Assert.Equal(5.999867f, last.transform.position.y, 2);
 	}
 
 	level6_3 Boss(float x)
