@@ -84,13 +84,6 @@ public class yingBossAI : MonoBehaviour {
 			if(!pl.ishided){
 				pl.minuslife();
 			}else{
-				// Removing the tween and adding a non-kinematic, gravity-free rigidbody stops the
-				// scripted path so the push in behited can move the boss.
-				Destroy(gameObject.GetComponent("iTween"));
-				gameObject.AddComponent("Rigidbody");
-				gameObject.rigidbody.mass=0.01f;
-				gameObject.rigidbody.useGravity=false;
-				gameObject.rigidbody.isKinematic=false;
 				pl.hideattck();
 				behited(pl.h);
 			}

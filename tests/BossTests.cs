@@ -219,20 +219,27 @@ public class BossTests : World
 		Assert.Equal(5, Found("enemies/xueqiu(Clone)").Length);
 	}
 
-	[Fact]
-	public void YingTurnsSwoopsOnThePlayerThenFliesToItsPost()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void YingTurnsSwoopsOnThePlayerFliesToItsPostAndSwoopsAgain(bool hidden)
 	{
 		yingBossAI y = null;
 		Scene(() => y = (yingBossAI)Boss(typeof(yingBossAI), 12, 5));
+		Host.SetAxis("Vertical", hidden ? -1 : 0);
 		Run(2.9f);
 		Assert.Equal("f", y.enAm.playingClip);
 		Assert.True(y.transform.forward.z < -0.9f);
 		Run(2);
-		Assert.Equal(2, GlobalVar.nowLife);
+		Assert.Equal(hidden ? 3 : 2, GlobalVar.nowLife);
+		Assert.Equal(hidden ? 4 : 5, y.shengming);
 		Assert.Equal("p", y.enAm.playingClip);
 		Run(1.5f);
 		Assert.Equal(30.09861f, y.transform.position.x, 3);
 		Assert.InRange(y.transform.position.y, 2.53f, 6.52f);
+		Run(3.5f);
+		Assert.Equal("f", y.enAm.playingClip);
+		Assert.True(y.transform.position.x < 29);
 	}
 
 	[Fact]
