@@ -94,6 +94,17 @@ public class DirectorTests : World
 		}
 	}
 
+	[Fact]
+	public void LaterPartStartsWithTheTimeThePartBeforeLeftThroughTheLoadingScreen()
+	{
+		Dir<level1_1>(0, 0, l => Obj("loading", 0, 0, typeof(loading)));
+		Host.AddScene("1-2", () => { Stage().AddComponent<level1_2>().bh = Obj("bh", 0, 0); Player(0); });
+		GameObject.Find("loading").GetComponent<loading>().show("1-2");
+		Host.Step();
+		Assert.Equal("1-2", Application.loadedLevelName);
+		Assert.Equal(120, GlobalVar.nowtime);
+	}
+
 	[Theory]
 	[InlineData(typeof(level1_1), "1", "2-1", "object1,object2,object3,object4,object5", "", 5)]
 	[InlineData(typeof(level2_1), "2", "3-1", "", "", 0)]
