@@ -129,6 +129,7 @@ static class Program
 		for (int i = 0; i < 5; i++) groups[i] = Obj("object" + (i + 1), marks[i], 3);
 
 		GameObject hudCam = Obj("HUD", 1000, 0, typeof(Camera));
+		hudCam.transform.position = new Vector3(1000, 0, -5); // in front of the buttons: a ray starting inside a box misses it
 		hudCam.camera.orthographicSize = 1;
 		hud = hudCam.AddComponent<Btn>();
 		hud.cam = hudCam.camera;

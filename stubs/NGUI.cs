@@ -60,12 +60,13 @@ public class UILabel : UIWidget
 
 public static class NGUIMath
 {
-	/// <summary>A rect in 0..1 texture coordinates turned into pixels.</summary>
+	/// <summary>A rect in 0..1 texture coordinates (bottom-up) turned into pixels (top-down), each
+	/// edge rounded when round is set.</summary>
 	public static Rect ConvertToPixels(Rect rect, int width, int height, bool round)
 	{
-		Rect r = new Rect(rect.x * width, rect.y * height, rect.width * width, rect.height * height);
-		if (round) r = new Rect(Mathf.RoundToInt(r.x), Mathf.RoundToInt(r.y), Mathf.RoundToInt(r.width), Mathf.RoundToInt(r.height));
-		return r;
+		float xMin = rect.xMin * width, xMax = rect.xMax * width, yMin = (1 - rect.yMax) * height, yMax = (1 - rect.yMin) * height;
+		if (round) { xMin = Mathf.RoundToInt(xMin); xMax = Mathf.RoundToInt(xMax); yMin = Mathf.RoundToInt(yMin); yMax = Mathf.RoundToInt(yMax); }
+		return new Rect(xMin, yMin, xMax - xMin, yMax - yMin);
 	}
 }
 

@@ -1,7 +1,8 @@
 // Stand-in for iTween, the tweening package: each tween is an iTween component that moves its
-// object (or a value, a volume, an alpha) every frame over "time" with the named ease, sends
-// "onupdate" with the value each frame and "oncomplete" at the end by SendMessage, then removes
-// itself; destroying the component stops the tween. Keys are case-insensitive.
+// object (or a value, a volume, an alpha) every frame over "time" with the named ease (iTween's
+// default, easeOutExpo, when none is named), sends "onupdate" with the value each frame and
+// "oncomplete" at the end by SendMessage, then removes itself; destroying the component stops the
+// tween. Keys are case-insensitive.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -117,7 +118,8 @@ public class iTween : MonoBehaviour
 		{
 			case "linear": return p;
 			case "easeinoutquad": return p < 0.5f ? 2 * p * p : -1 + (4 - 2 * p) * p;
-			default: return (float)(1 - Math.Cos(Math.PI * p)) / 2;
+			case "easeinoutsine": return (float)(1 - Math.Cos(Math.PI * p)) / 2;
+			default: return p >= 1 ? 1 : (float)(1 - Math.Pow(2, -10 * p)); // iTween's default, easeOutExpo
 		}
 	}
 

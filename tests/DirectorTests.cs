@@ -148,9 +148,9 @@ public class DirectorTests : World
 		head.audio.volume = 0.2f;
 		At(mark, 0, 2);
 		Music();
-		Run(0.5f);
+		Run(0.1f);
 		Assert.InRange(head.audio.volume, 0.3f, 0.9f);
-		Run(0.6f);
+		Run(1);
 		Assert.Equal(1, head.audio.volume);
 		Assert.Equal(bosses, Count("enemy"));
 		GameObject[] b = GameObject.FindGameObjectsWithTag("CubeThing");

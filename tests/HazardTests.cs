@@ -186,6 +186,15 @@ public class HazardTests : World
 	}
 
 	[Fact]
+	public void LeftRightGroundSwingsAboutHalfItsWidthInItsFirstSecond()
+	{
+		GameObject g = null;
+		Load(() => { g = Trigger("platform", 0, 3, typeof(leftrightground)); Set(g.GetComponent<leftrightground>(), "shakwidth", 2f); });
+		Run(1);
+		Assert.InRange(g.transform.position.x, -1.4f, -0.8f);
+	}
+
+	[Fact]
 	public void BgshanPushesOnce()
 	{
 		GameObject g = null;

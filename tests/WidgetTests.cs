@@ -26,14 +26,22 @@ public class WidgetTests : World
 		Assert.Equal(4, verts.size);
 	}
 
+	/// <summary>A tiled sprite on a 64x64 texture whose atlas holds "tile" at inner.</summary>
+	static UITiledSprite Tiled(float w, float h, Rect inner, UIAtlas.Coordinates coordinates)
+	{
+		UITiledSprite s = Widget<UITiledSprite>(0, 0, w, h);
+		s.atlas = s.gameObject.AddComponent<UIAtlas>();
+		s.atlas.coordinates = coordinates;
+		s.atlas.spriteMaterial = new Material { mainTexture = new Texture2D(64, 64) };
+		s.atlas.inner["tile"] = inner;
+		s.spriteName = "tile";
+		return s;
+	}
+
 	[Fact]
 	public void TiledSpriteTakesAWholeScaleAndCropsTheLastColumn()
 	{
-		UITiledSprite s = Widget<UITiledSprite>(0, 0, 119.6f, 64.3f);
-		s.atlas = s.gameObject.AddComponent<UIAtlas>();
-		s.atlas.spriteMaterial = new Material { mainTexture = new Texture2D(64, 64) };
-		s.atlas.inner["tile"] = new Rect(0, 0, 32, 32);
-		s.spriteName = "tile";
+		UITiledSprite s = Tiled(119.6f, 64.3f, new Rect(0, 0, 32, 32), UIAtlas.Coordinates.Pixels);
 		s.MakePixelPerfect();
 		Assert.Equal(new Vector3(120, 64, 1), s.transform.localScale);
 		s.OnFill(verts, uvs, new BetterList<Color>());
@@ -43,6 +51,15 @@ public class WidgetTests : World
 		Assert.Equal(0.5f, uvs[16].x, 4);
 		Assert.Equal(0.375f, uvs[12].x, 4);
 		Assert.Equal(new Vector3(0.8f, -1, 0), verts[30]);
+	}
+
+	[Fact]
+	public void TiledSpriteFromATexCoordsAtlasShowsTheTopHalfOfTheTexture()
+	{
+		Tiled(64, 32, new Rect(0, 0.5f, 1, 0.5f), UIAtlas.Coordinates.TexCoords).OnFill(verts, uvs, new BetterList<Color>());
+		Assert.Equal(4, verts.size);
+		Assert.Equal(1, uvs[0].y, 4);
+		Assert.Equal(0.5f, uvs[1].y, 4);
 	}
 
 	[Fact]

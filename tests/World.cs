@@ -86,6 +86,7 @@ public abstract class World
 	protected static Btn Hud(GameObject target)
 	{
 		GameObject hud = Obj("hud", 0, 0, typeof(Camera));
+		hud.transform.position = new Vector3(0, 0, -5); // in front of the buttons: a ray starting inside a box misses it
 		hud.camera.orthographicSize = 1;
 		Btn b = hud.AddComponent<Btn>();
 		b.cam = hud.camera;

@@ -98,7 +98,8 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		/// <summary>The nearest collider on a layer in layerMask that the ray meets within maxDistance.</summary>
+		/// <summary>The nearest collider on a layer in layerMask that the ray meets within maxDistance;
+		/// a box the ray starts inside is not hit.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
@@ -106,7 +107,7 @@ namespace UnityEngine
 			foreach (Collider c in Engine.Colliders())
 			{
 				if (((1 << c.gameObject.layer) & layerMask) == 0) continue;
-				float near = 0, far = maxDistance;
+				float near = float.NegativeInfinity, far = maxDistance;
 				Vector3 min = c.Min, max = c.Max;
 				for (int i = 0; i < 3 && near <= far; i++)
 				{
@@ -119,7 +120,7 @@ namespace UnityEngine
 					near = Mathf.Max(near, Mathf.Min(t1, t2));
 					far = Mathf.Min(far, Mathf.Max(t1, t2));
 				}
-				if (near > far || (found && near >= hitInfo.distance)) continue;
+				if (near > far || near < 0 || (found && near >= hitInfo.distance)) continue;
 				found = true;
 				hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
 			}

@@ -380,8 +380,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Moves non-kinematic bodies, then sends OnTriggerEnter/Exit for overlapping object
-		/// pairs where a trigger is involved and OnCollisionEnter for solid pairs where one has a
-		/// Rigidbody.</summary>
+		/// pairs where a trigger is involved and one has a Rigidbody or a CharacterController, and
+		/// OnCollisionEnter for solid pairs where one has a Rigidbody.</summary>
 		static void PhysicsStep()
 		{
 			float dt = Time.deltaTime;
@@ -403,7 +403,7 @@ namespace UnityEngine
 					var key = (a.gameObject, b.gameObject);
 					if (a.isTrigger || b.isTrigger)
 					{
-						if (!nowTriggers.ContainsKey(key) && Collider.Overlap(a.Min, a.Max, b.Min, b.Max, -1e-5f)) nowTriggers[key] = new[] { a, b };
+						if (!nowTriggers.ContainsKey(key) && (Moves(a) || Moves(b)) && Collider.Overlap(a.Min, a.Max, b.Min, b.Max, -1e-5f)) nowTriggers[key] = new[] { a, b };
 					}
 					else if ((a.rigidbody != null || b.rigidbody != null) && Collider.Overlap(a.Min, a.Max, b.Min, b.Max, 0.01f))
 						nowCollisions.Add(key);
@@ -423,6 +423,8 @@ namespace UnityEngine
 					key.Item2.SendMessage("OnCollisionEnter", new Collision { gameObject = key.Item1, collider = key.Item1.GetComponent<Collider>() }, SendMessageOptions.DontRequireReceiver);
 				}
 		}
+
+		static bool Moves(Collider c) { return c.rigidbody != null || c.GetComponent<CharacterController>() != null; }
 
 		static void Exchange(Collider a, Collider b, string message)
 		{
