@@ -93,11 +93,11 @@ public class BianhuBossAI : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Reverses h and hands it to the controller; the flag is not used here.
+	/// Reverses the controller's h, keeps it in h and hands it back; the flag is not used here.
 	/// </summary>
 	void bepathreturn(bool pathlaoshu){//碰到方向转换
 		
-		h=h*-1;
+		h=rr.h*-1;
 		rr.h=h;
 		
 	}

@@ -19,7 +19,7 @@ public class huoqiu1Script : MonoBehaviour {
 		if (other.gameObject.tag == "Player"&&islive&&GlobalVar.isable) {
 			pl=(ThirdPersonControllers)other.gameObject.GetComponent("ThirdPersonControllers");
 				pl.minuslife();
-			
+				islive=false;
 			
 			
 			

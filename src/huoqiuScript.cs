@@ -18,7 +18,7 @@ public class huoqiuScript : MonoBehaviour {
 		if (other.gameObject.tag == "Player"&&islive&&GlobalVar.isable) {
 			pl=(ThirdPersonControllers)other.gameObject.GetComponent("ThirdPersonControllers");
 				pl.minuslife();
-			
+				islive=false;
 			
 			
 			

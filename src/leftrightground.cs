@@ -15,8 +15,8 @@ public class leftrightground : MonoBehaviour {
 IEnumerator doshak(){
     	if(!flag){
     	flag=true;
-    	// Each call starts a new move from the current position, while moves take 6 to 12 seconds
-    	// but a new one starts every second.
+    	// Each call moves shakwidth from the current position over stime, and the next call
+    	// starts when it ends, so the platform swings back and forth.
     	iTween.MoveTo(gameObject, iTween.Hash("x", transform.position.x-shakwidth, "time", stime));
     	
     	}else{
@@ -24,7 +24,7 @@ IEnumerator doshak(){
     iTween.MoveTo(gameObject, iTween.Hash("x", transform.position.x+shakwidth, "time", stime));
     		
     	}
-    	yield return new WaitForSeconds(1);
+    	yield return new WaitForSeconds(stime);
     	StartCoroutine(doshak());
     }
 	

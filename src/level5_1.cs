@@ -160,13 +160,13 @@ GameObject object3;
 	
 	
 	
-	// This is a separate counter for scenery. Step one only advances it, step two enables object2
-	// past x 43, and step three enables object3 past x 94.
+	// This is a separate counter for scenery. Step one enables object1 past x 24, step two enables
+	// object2 past x 43, and step three enables object3 past x 94.
 	if(transform.position.x>24 && nowenemycount<=0){
 	
 	
 	nowenemycount=nowenemycount+1;
-	
+	object1.SetActiveRecursively(true);
 	
 	}else if(transform.position.x>43 && nowenemycount<=1){
 	

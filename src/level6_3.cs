@@ -72,20 +72,20 @@ public class level6_3 : MonoBehaviour
             nowenemycount++;
             object2.SetActiveRecursively(true);
         }
-        else if (mytransform.position.x > 41.86992 && nowenemycount <= 3)
+        else if (mytransform.position.x > 41.86992 && nowenemycount <= 2)
         {
             nowenemycount++;
             object3.SetActiveRecursively(true);
             object1.SetActiveRecursively(false);
 
         }
-        else if (mytransform.position.x > 64.30953 && nowenemycount <= 4)
+        else if (mytransform.position.x > 64.30953 && nowenemycount <= 3)
         {
             nowenemycount++;
             object4.SetActiveRecursively(true);
 
         }
-        else if (mytransform.position.x > 94.43759 && nowenemycount <= 5)
+        else if (mytransform.position.x > 94.43759 && nowenemycount <= 4)
         {
             nowenemycount++;
             object2.SetActiveRecursively(false);
@@ -93,7 +93,7 @@ public class level6_3 : MonoBehaviour
 
 
         }
-        else if (mytransform.position.x > 109 && nowenemycount <= 6)
+        else if (mytransform.position.x > 109 && nowenemycount <= 5)
         {
             object4.SetActiveRecursively(false);
             iTween.AudioTo(hd, 0f, 1.0f, 1.0f);

@@ -30,9 +30,9 @@ public class qieScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other) {//触发
-		// Unlike the other enemies this checks GlobalVar.isable rather than islive, so a
-		// knocked-away qie can still hurt the player.
-		if(other.gameObject.tag=="Player" && GlobalVar.isable){//这里改成了player是因为Player碰触，Tag里面必须是Player预设，不然会找不到
+		// Like the other enemies this checks islive, so a knocked-away qie neither hurts the player
+		// nor is knocked again; GlobalVar.isable is checked as well.
+		if(other.gameObject.tag=="Player" && GlobalVar.isable && islive){//这里改成了player是因为Player碰触，Tag里面必须是Player预设，不然会找不到
 			pl=(ThirdPersonControllers)other.gameObject.GetComponent("ThirdPersonControllers");
 			if(!pl.ishided){
 				pl.minuslife();

@@ -120,7 +120,7 @@ public class wenziBossAI : MonoBehaviour {
 			  }
 			  // A 0.5 dead band around the boss's height avoids jitter; the target is 1.5 above or
 			  // below, so SmoothDamp keeps easing while the player is out of band.
-			  if(theplayer.transform.position.y<transform.position.y+0.5f){
+			  if(theplayer.transform.position.y<transform.position.y-0.5f){
 			  	
 			  	    tps=new Vector3(transform.position.x,transform.position.y-1.5f,transform.position.z);
 					transform.position=Vector3.SmoothDamp(transform.position, tps, ref yVelocity, smoothTime);

@@ -98,7 +98,8 @@ public class BossTests : World
 	public void BianhuWaitsThenFiresThreeFireballsDownwardAndTurns()
 	{
 		BianhuBossAI b = null;
-		Scene(() => b = (BianhuBossAI)Boss(typeof(BianhuBossAI), 20));
+		Scene(() => { b = (BianhuBossAI)Boss(typeof(BianhuBossAI), 20); b.h = 1; }); // as level1_2 wakes it
+		UnityEngine.Random.seed = 3; // its roll then sends it left, against h
 		Run(1.8f);
 		Assert.Empty(Found("enemies/huoqiu1Prefab(Clone)"));
 		Run(0.2f);
@@ -110,7 +111,10 @@ public class BossTests : World
 		EnmeyController rr = b.GetComponent<EnmeyController>();
 		Assert.Equal(0, rr.h);
 		Run(1.5f);
-		Assert.Equal(1, Mathf.Abs(rr.h));
+		Assert.Equal(-1, rr.h);
+		Box(Obj("marker", b.transform.position.x - 2, 1, typeof(pathreturnScript)), 0.5f, 2, true);
+		Run(1);
+		Assert.Equal(1, rr.h);
 	}
 
 	[Fact]
@@ -138,7 +142,7 @@ public class BossTests : World
 		Scene(() => w = (wenziBossAI)Boss(typeof(wenziBossAI), 33, 3));
 		Run(2.8f);
 		Assert.InRange(w.transform.position.x, 29.9f, 30.31f);
-		Assert.InRange(w.transform.position.y, 0, 1);
+		Assert.InRange(w.transform.position.y - pl.transform.position.y, -0.5f, 0.5f);
 		Run(2.2f);
 		Assert.Equal("attack", w.enAm.playingClip);
 		Run(1.6f);

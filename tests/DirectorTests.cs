@@ -108,7 +108,7 @@ public class DirectorTests : World
 	[Theory]
 	[InlineData(typeof(level1_1), "1", "2-1", "object1,object2,object3,object4,object5", "", 5)]
 	[InlineData(typeof(level2_1), "2", "3-1", "", "", 0)]
-	[InlineData(typeof(level5_1), "5", "6-1", "xuerenobject1,xuerenobject2,xuerenobject3", "xuerenobject1", 20)]
+	[InlineData(typeof(level5_1), "5", "6-1", "xuerenobject1,xuerenobject2,xuerenobject3", "", 20)]
 	[InlineData(typeof(level6_1), "6", "7-1", "object1,object2,object22,object3,object4,object5", "object1,object2,object22,object3", 0)]
 	[InlineData(typeof(level7_1), "7", "8-1", "object1,object2,object3,object4", "object1", 0)]
 	[InlineData(typeof(level2_2), "1", "1-1", "", "", 0)]

@@ -186,12 +186,16 @@ public class HazardTests : World
 	}
 
 	[Fact]
-	public void LeftRightGroundSwingsAboutHalfItsWidthInItsFirstSecond()
+	public void LeftRightGroundSwingsAboutHalfItsWidthInItsFirstSecondThenItsFullWidthAndBack()
 	{
 		GameObject g = null;
 		Load(() => { g = Trigger("platform", 0, 3, typeof(leftrightground)); Set(g.GetComponent<leftrightground>(), "shakwidth", 2f); });
 		Run(1);
 		Assert.InRange(g.transform.position.x, -1.4f, -0.8f);
+		float lo = 0, hi = -2;
+		for (int i = 0; i < 240; i++) { Run(0.1f); lo = Mathf.Min(lo, g.transform.position.x); hi = Mathf.Max(hi, g.transform.position.x); }
+		Assert.Equal(-2, lo, 2);
+		Assert.Equal(0, hi, 2);
 	}
 
 	[Fact]
