@@ -15,7 +15,7 @@ public class BianhuBossAI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		huoqiu=(GameObject)Resources.Load ("enemies/huoqiu1Prefab");
-		rr=(EnmeyController)gameObject.GetComponent("EnmeyController");;
+		rr=(EnmeyController)gameObject.GetComponent("EnmeyController");
 		levelfalish=(GameObject)Resources.Load("levelfalishPrafab");
 		
 		islive=true;

@@ -28,7 +28,7 @@ public class CreatEnemyScript : MonoBehaviour {
 		// When islaoshu is true, the enemy prefab must carry laoshuAi, which receives h.
 		if(islaoshu==true)
 		{
-		laoshuAi component= emy.GetComponent<laoshuAi>() as laoshuAi;
+		laoshuAi component= emy.GetComponent<laoshuAi>();
 		component.h=h;
 		}
 		// The trigger fires once.

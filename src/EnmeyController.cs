@@ -308,8 +308,6 @@ public class EnmeyController : MonoBehaviour {
 			jumpingReachedApex = true;
 			if(jumpzflag==-0.5f){
 				jumpzflag=0.5f;
-				
-				Vector3 gfj=new Vector3(0,0,jumpzflag);
 			}
 			
 			if(isliving){

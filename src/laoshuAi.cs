@@ -11,7 +11,7 @@ public class laoshuAi : MonoBehaviour {
 	ThirdPersonControllers pl;
 	// Use this for initialization
 	void Start () {
-		rr=(EnmeyController)gameObject.GetComponent("EnmeyController");;
+		rr=(EnmeyController)gameObject.GetComponent("EnmeyController");
 		rr.h=h;
 		islive=true;
 		cr=(CharacterController)gameObject.GetComponent("CharacterController");

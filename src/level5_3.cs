@@ -43,7 +43,7 @@ public class level5_3 : MonoBehaviour
 
 
 
-            GameObject thec = (GameObject)Instantiate(enemy1, new Vector3(19.45441f, 1.990072f, 0f), Quaternion.identity);
+            Instantiate(enemy1, new Vector3(19.45441f, 1.990072f, 0f), Quaternion.identity);
 
 
             nowenemycount++;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -113,7 +112,7 @@ public class level6_3 : MonoBehaviour
     public void startboss()
     {
         // Range with ints excludes the max, so df is 0, 1 or 2, and exactly one clone is true.
-        int df = UnityEngine.Random.Range(0, 3);
+        int df = Random.Range(0, 3);
 
         if (df == 0)
         {

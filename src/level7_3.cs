@@ -39,7 +39,7 @@ public class level7_3 : MonoBehaviour
 
 
 
-            GameObject thec = (GameObject)Instantiate(enemy1, new Vector3(31.73787f, 11.64204f, 0f), Quaternion.identity);
+            Instantiate(enemy1, new Vector3(31.73787f, 11.64204f, 0f), Quaternion.identity);
 
             nowenemycount++;
             // Fades out, swaps in the looping boss clip, then fades back to full volume over one

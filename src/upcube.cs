@@ -33,14 +33,14 @@ public class upcube : MonoBehaviour
             if (!mainAiScript.isleft)
             {
                 mainAiScript.isleft = true;
-                GameObject mh = (GameObject)Instantiate(tself, new Vector3(102.9055f, -2.081821f, transform.position.z), Quaternion.identity);
+                Instantiate(tself, new Vector3(102.9055f, -2.081821f, transform.position.z), Quaternion.identity);
 
 
             }
             else
             {
                 mainAiScript.isleft = false;
-                GameObject mh = (GameObject)Instantiate(tself, new Vector3(113.6603f, -2.081821f, transform.position.z), Quaternion.identity);
+                Instantiate(tself, new Vector3(113.6603f, -2.081821f, transform.position.z), Quaternion.identity);
 
             }
 

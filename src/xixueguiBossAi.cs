@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using System.Collections;
 
@@ -118,23 +117,23 @@ public class xixueguiBossAi : MonoBehaviour
         Quaternion rrc = Quaternion.identity;
 
         // Range with ints gives -240..-121 degrees, a downward spread.
-        var dfa = UnityEngine.Random.Range(-240, -120);
+        var dfa = Random.Range(-240, -120);
         rrc.eulerAngles = new Vector3(0, 0, dfa);
         if (islive)
         {
-            GameObject yiyu = (GameObject)Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
+            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
         }
-        dfa = UnityEngine.Random.Range(-240, -120);
+        dfa = Random.Range(-240, -120);
         rrc.eulerAngles = new Vector3(0, 0, dfa);
         if (islive)
         {
-            GameObject yiyu2 = (GameObject)Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
+            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
         }
-        dfa = UnityEngine.Random.Range(-240, -120);
+        dfa = Random.Range(-240, -120);
         rrc.eulerAngles = new Vector3(0, 0, dfa);
         if (islive)
         {
-            GameObject yiyu3 = (GameObject)Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
+            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
         }
 
 

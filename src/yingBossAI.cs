@@ -29,7 +29,7 @@ public class yingBossAI : MonoBehaviour {
 		
 		levelfalish=(GameObject)Resources.Load("levelfalishPrafab");
 		
-		thplayer=GameObject.Find("ThePlayer");;
+		thplayer=GameObject.Find("ThePlayer");
 		StartCoroutine(doAi());
 	}
 	
