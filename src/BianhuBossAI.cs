@@ -141,12 +141,12 @@ public class BianhuBossAI : MonoBehaviour {
 			cr.enabled=false;
 			
 			gameObject.rigidbody.AddForce (new Vector3 (tx, 10f, 0.0f));
-			GameObject obj=(GameObject)Instantiate(levelfalish);
-			levelfalish tt=(levelfalish)obj.GetComponent("levelfalish");
-			tt.xleft=-2.230319f;
-			tt.xright=6.27f;
-			tt.ytop=-78.75931f;
-			tt.yfoot=-88f;
+			GameObject levelfalishcopy=(GameObject)Instantiate(levelfalish);
+			levelfalish _levelfalish=(levelfalish)levelfalishcopy.GetComponent("levelfalish");
+			_levelfalish.xleft=-2.230319f;
+			_levelfalish.xright=6.27f;
+			_levelfalish.ytop=-78.75931f;
+			_levelfalish.yfoot=-88f;
 			
 			
 		}else{

@@ -135,12 +135,12 @@ public class DragonBossAI : MonoBehaviour {
 			
 			
 			gameObject.rigidbody.AddForce(new Vector3(tx,10f,0.0f));
-			GameObject obj=(GameObject)Instantiate(levelfalish);
-			levelfalish tt=(levelfalish)obj.GetComponent("levelfalish");
-			tt.xleft=69.76281f;
-			tt.xright=78.83943f;
-			tt.ytop= 9.647534f;
-			tt.yfoot=-3.356616f;
+			GameObject levelfalishcopy=(GameObject)Instantiate(levelfalish);
+			levelfalish _levelfalish=(levelfalish)levelfalishcopy.GetComponent("levelfalish");
+			_levelfalish.xleft=69.76281f;
+			_levelfalish.xright=78.83943f;
+			_levelfalish.ytop= 9.647534f;
+			_levelfalish.yfoot=-3.356616f;
 			
 			
 		}else{

@@ -114,26 +114,26 @@ public class xixueguiBossAi : MonoBehaviour
         enAm.renderer.enabled = false;
         baoza.renderer.enabled = true;
         baoza.Play("explosion");
-        Quaternion rrc = Quaternion.identity;
+        Quaternion rotation = Quaternion.identity;
 
         // Range with ints gives -240..-121 degrees, a downward spread.
-        var dfa = Random.Range(-240, -120);
-        rrc.eulerAngles = new Vector3(0, 0, dfa);
+        var zx = Random.Range(-240, -120);
+        rotation.eulerAngles = new Vector3(0, 0, zx);
         if (islive)
         {
-            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
+            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rotation);
         }
-        dfa = Random.Range(-240, -120);
-        rrc.eulerAngles = new Vector3(0, 0, dfa);
+        zx = Random.Range(-240, -120);
+        rotation.eulerAngles = new Vector3(0, 0, zx);
         if (islive)
         {
-            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
+            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rotation);
         }
-        dfa = Random.Range(-240, -120);
-        rrc.eulerAngles = new Vector3(0, 0, dfa);
+        zx = Random.Range(-240, -120);
+        rotation.eulerAngles = new Vector3(0, 0, zx);
         if (islive)
         {
-            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rrc);
+            Instantiate(yuci, new Vector3(transform.position.x, transform.position.y, -0.5f), rotation);
         }
 
 

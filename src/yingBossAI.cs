@@ -104,26 +104,26 @@ public class yingBossAI : MonoBehaviour {
 			gameObject.rigidbody.mass=0.01f;
 			gameObject.rigidbody.useGravity=false;
 			gameObject.rigidbody.isKinematic=false;
-			float drls;
+			float tx;
 			if(xflag<0){
-				drls=10.0f;
+				tx=10.0f;
 			}else if(xflag>0){
-				drls=-10.0f;
+				tx=-10.0f;
 			}else{
-				drls=-10.0f;
+				tx=-10.0f;
 			}
 			rr.enabled=false;
 			cr.enabled=false;
-			gameObject.rigidbody.AddForce (new Vector3 (drls,10, 0)) ;
+			gameObject.rigidbody.AddForce (new Vector3 (tx,10, 0)) ;
 			
 			// The level exit is spawned only on the killing hit, with the bounds of this boss's
 			// arena.
-			GameObject l = (GameObject)Instantiate(levelfalish);
-			levelfalish lll=(levelfalish)l.GetComponent("levelfalish");
-			lll.xleft=34.22837f;
-			lll.xright=46.70199f;
-			lll.ytop=8.390525f;
-			lll.yfoot=-4.739604f;
+			GameObject levelfalishcopy = (GameObject)Instantiate(levelfalish);
+			levelfalish _levelfalish=(levelfalish)levelfalishcopy.GetComponent("levelfalish");
+			_levelfalish.xleft=34.22837f;
+			_levelfalish.xright=46.70199f;
+			_levelfalish.ytop=8.390525f;
+			_levelfalish.yfoot=-4.739604f;
 		}else{
 			// Surviving hits set isliving back to true, because EnmeyController.behit cleared it
 			// before sending behited.

@@ -47,23 +47,23 @@ public class youtongBOSSAI : MonoBehaviour {
 		shengming--;
 		if(shengming<=0){
 			islive=false;
-			float drls;
+			float tx;
 			if(xflag<0){
-				drls=10.0f;
+				tx=10.0f;
 			}else if(xflag>0){
-				drls=-10.0f;
+				tx=-10.0f;
 			}else{
-				drls=-10.0f;
+				tx=-10.0f;
 			}
 			rr.enabled=false;
 			cr.enabled=false;
-			gameObject.rigidbody.AddForce (new Vector3 (drls,10, 0)) ;
-			GameObject l = (GameObject)Instantiate(levelfalish);
-			levelfalish lll=(levelfalish)l.GetComponent("levelfalish");
-			lll.xleft=8.866702f;
-			lll.xright=16.0f;
-			lll.ytop=9.168395f;
-			lll.yfoot=-2.356616f;
+			gameObject.rigidbody.AddForce (new Vector3 (tx,10, 0)) ;
+			GameObject levelfalishcopy = (GameObject)Instantiate(levelfalish);
+			levelfalish _levelfalish=(levelfalish)levelfalishcopy.GetComponent("levelfalish");
+			_levelfalish.xleft=8.866702f;
+			_levelfalish.xright=16.0f;
+			_levelfalish.ytop=9.168395f;
+			_levelfalish.yfoot=-2.356616f;
 		}else{
 			rr.isliving=true;
 			StartCoroutine(shanshuo());

@@ -77,38 +77,38 @@ float height;
 		if(istrum==false){
 			// Two shots 0.3 s apart, spawned 0.6 to the left. Their z angle is an int from -240 to
 			// -181, since the int Range excludes its max.
-			Quaternion Q = Quaternion.identity; 
+			Quaternion rotation = Quaternion.identity; 
 		
-		int t = Random.Range(-240,-180); 
+		int zx = Random.Range(-240,-180); 
 		
-		Q.eulerAngles  = new Vector3(0, 0, t); 
+		rotation.eulerAngles  = new Vector3(0, 0, zx); 
 		
-		Instantiate(yuci,new Vector3(transform.position.x-0.6f,transform.position.y-0.3f,transform.position.z),Q); 
+		Instantiate(yuci,new Vector3(transform.position.x-0.6f,transform.position.y-0.3f,transform.position.z),rotation); 
 			audio.Play();
 		yield return new WaitForSeconds(0.3f);
 		
-		t=Random.Range(-240,-180); 
+		zx=Random.Range(-240,-180); 
 		
-		Q.eulerAngles  = new Vector3(0, 0, t); 
-			Instantiate(yuci,new Vector3(transform.position.x-0.6f,transform.position.y-0.3f,transform.position.z),Q); 
+		rotation.eulerAngles  = new Vector3(0, 0, zx); 
+			Instantiate(yuci,new Vector3(transform.position.x-0.6f,transform.position.y-0.3f,transform.position.z),rotation); 
 			audio.Play();
 		
 		}else{
 			
-				Quaternion Q = Quaternion.identity; 
+				Quaternion rotation = Quaternion.identity; 
 		
-		int t = Random.Range(-120,-180); 
+		int zx = Random.Range(-120,-180); 
 		
-		Q.eulerAngles  = new Vector3(0, 0, t); 
-		Instantiate(yuci,new Vector3(transform.position.x+0.6f,transform.position.y-0.3f,transform.position.z),Q); 
+		rotation.eulerAngles  = new Vector3(0, 0, zx); 
+		Instantiate(yuci,new Vector3(transform.position.x+0.6f,transform.position.y-0.3f,transform.position.z),rotation); 
 			audio.Play();
 		yield return new WaitForSeconds(0.3f);
 		
-		t=Random.Range(-120,-180); 
+		zx=Random.Range(-120,-180); 
 		
-		Q.eulerAngles  = new Vector3(0, 0, t); 
+		rotation.eulerAngles  = new Vector3(0, 0, zx); 
 			audio.Play();
-		Instantiate(yuci,new Vector3(transform.position.x+0.6f,transform.position.y-0.3f,transform.position.z),Q); 
+		Instantiate(yuci,new Vector3(transform.position.x+0.6f,transform.position.y-0.3f,transform.position.z),rotation); 
 			
 		}
 		
@@ -197,24 +197,24 @@ Destroy(gameObject.GetComponent("iTween"));
 
 islive=false;
 
-float stly;
+float tx;
 
 // The push opposes xflag: a negative value gives +10 in x, a positive value or zero gives -10. y
 // is always +10.
 if(xflag<0){
 
-stly=10;
+tx=10;
 
 
 }else if(xflag>0){
 
-stly=-10;
+tx=-10;
 
 }else{
 
 
 
-stly=-10;
+tx=-10;
 
 }
 rr.enabled=false;
@@ -222,7 +222,7 @@ cr.enabled=false;
 
 // With mass 0.01, one AddForce of 10 per axis gives an acceleration of 1000 on each axis for that
 // physics step.
-gameObject.rigidbody.AddForce(new Vector3(stly,10,0));
+gameObject.rigidbody.AddForce(new Vector3(tx,10,0));
 
 
 

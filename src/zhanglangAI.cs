@@ -97,16 +97,16 @@ public class zhanglangAI : MonoBehaviour {
 	/// </summary>
 	void  behited ( float xflag  ){
 		islive=false;
-		float drls;
+		float tx;
 		if(xflag<0){
-			drls=10.0f;
+			tx=10.0f;
 		}else if(xflag>0){
-			drls=-10.0f;
+			tx=-10.0f;
 		}else{
-			drls=-10.0f;
+			tx=-10.0f;
 		}
 		rr.enabled=false;
 		cr.enabled=false;
-		gameObject.rigidbody.AddForce (new Vector3 (drls,10, 0)) ;
+		gameObject.rigidbody.AddForce (new Vector3 (tx,10, 0)) ;
 	}
 }
