@@ -6,7 +6,7 @@ public class jiangsiAI : MonoBehaviour {
 	bool islive;
 	bool ishide;
 	GameObject thplayer;
-	bool istrum;
+	bool isturn;
 	EnmeyController rr;
 	CharacterController cr;
 	private float height = 1.5f;
@@ -34,10 +34,10 @@ public class jiangsiAI : MonoBehaviour {
 		if (islive) {
 			ishide=false;
 			gameObject.tag = "enemy";
-			// Turns 180 degrees only the first time the player is to its right. istrum then stays
+			// Turns 180 degrees only the first time the player is to its right. isturn then stays
 			// true and selects the other throw branch in vodone.
-			if(transform.position.x < thplayer.transform.position.x&&!istrum){
-				istrum=true;
+			if(transform.position.x < thplayer.transform.position.x&&!isturn){
+				isturn=true;
 				transform.Rotate(0,180,0);
 			}
 			enAm.Stop();
@@ -60,7 +60,7 @@ public class jiangsiAI : MonoBehaviour {
 	}
 	
 	IEnumerator vodone(){
-		if(!istrum){
+		if(!isturn){
 			
 			enAm.Play("diu");
 			

@@ -12,7 +12,7 @@ public class xixueguiBossAi : MonoBehaviour
     private bool ishide;
     private GameObject thplayer;
     public tk2dAnimatedSprite baoza;
-    private bool istrum;
+    private bool isheartstarted;
     private EnmeyController rr;
     private CharacterController cr;
     public GameObject yuci;
@@ -32,7 +32,7 @@ public class xixueguiBossAi : MonoBehaviour
         baoza.renderer.enabled = false;
         ishide = true;
         islive = true;
-        istrum = false;
+        isheartstarted = false;
         flag = 0;
         mainAiScript = (level6_3)GameObject.Find("Main Camera").GetComponent("level6_3");
         rr = (EnmeyController)gameObject.GetComponent("EnmeyController");
@@ -56,11 +56,11 @@ public class xixueguiBossAi : MonoBehaviour
         flag = 0;
         ishide = false;
         gameObject.tag = "enemy";
-        // istrum makes sure heart starts only once per clone. Later rounds reuse the same loop.
-        if (!istrum)
+        // heart starts only once per clone; later rounds reuse the same loop.
+        if (!isheartstarted)
         {
             StartCoroutine(heart());
-            istrum = true;
+            isheartstarted = true;
         }
 
         yield return null;

@@ -13,7 +13,7 @@ public class yingBossAI : MonoBehaviour {
 	public int shengming;
 	private EnmeyController rr;
 	private CharacterController cr;
-	private bool istrum;
+	private bool isturn;
 	
 	private GameObject thplayer;
 	private ThirdPersonControllers pl;
@@ -40,11 +40,11 @@ public class yingBossAI : MonoBehaviour {
 	IEnumerator doAi(){
 		yield return new WaitForSeconds(3f);
 		if(islive){
-			if(!istrum){
-				istrum=true;
+			if(!isturn){
+				isturn=true;
 				transform.Rotate(0,180,0);
 			}else{
-				istrum=false;
+				isturn=false;
 				transform.Rotate(0,180,0);
 			}
 			
@@ -60,8 +60,8 @@ public class yingBossAI : MonoBehaviour {
 	IEnumerator vodone(){
 		enAm.Play("p");
 		yield return new WaitForSeconds(0f);
-		// istrum flips every cycle, so the boss alternates between the two x targets.
-		if(!istrum){
+		// isturn flips every cycle, so the boss alternates between the two x targets.
+		if(!isturn){
 			iTween.MoveTo(gameObject,iTween.Hash("x",51.6,"time",1.5,"EaseType","easeInOutQuad","onComplete","vodone1"));
 		}else{
 			

@@ -11,7 +11,7 @@ public tk2dAnimatedSprite enAm;
 public GameObject yuci;
 bool islive;
 GameObject thplayer;
-bool istrum;
+bool isturn;
 EnmeyController rr;
 CharacterController cr;
 ThirdPersonControllers pl;
@@ -31,11 +31,11 @@ float height;
 
 		if(islive){
 		
-		// Turns to face the player only once. istrum stays true afterwards and later decides which
+		// Turns to face the player only once. isturn stays true afterwards and later decides which
 		// side the shots come from.
-		if(transform.position.x<thplayer.transform.position.x && istrum==false){
+		if(transform.position.x<thplayer.transform.position.x && isturn==false){
 		
-		istrum=true;
+		isturn=true;
 		
 		transform.Rotate(0,180,0);}
 		
@@ -74,7 +74,7 @@ float height;
 		
 		if(islive){
 		
-		if(istrum==false){
+		if(isturn==false){
 			// Two shots 0.3 s apart, spawned 0.6 to the left. Their z angle is an int from -240 to
 			// -181, since the int Range excludes its max.
 			Quaternion rotation = Quaternion.identity; 

@@ -11,7 +11,7 @@ public class zhanglangAI : MonoBehaviour {
 	private EnmeyController rr;
 	private CharacterController cr;
 	public GameObject yuci;
-	private bool istrum;
+	private bool isturn;
 	private bool islive;
 	
 	private ThirdPersonControllers pl;
@@ -36,8 +36,8 @@ public class zhanglangAI : MonoBehaviour {
 				enAm.Play("diu");
 				audio.Play();
 				Quaternion rotation = Quaternion.identity;
-				if(!istrum){
-					// Rotating ±90 about z turns the projectile's up push to the side; istrum
+				if(!isturn){
+					// Rotating ±90 about z turns the projectile's up push to the side; isturn
 					// picks which side.
 					rotation.eulerAngles = new Vector3(0,0,90);
 					Instantiate(yuci,  new Vector3(transform.position.x,transform.position.y,-0.5f), rotation);
@@ -48,12 +48,12 @@ public class zhanglangAI : MonoBehaviour {
 				yield return new WaitForSeconds(0.5f);
 				enAm.Play("idle");
 			}else if(t==1){
-				istrum=false;
+				isturn=false;
 				h=-1;
 				rr.h=-1;
 				yield return new WaitForSeconds(2.0f);
 			}else if(t==2){
-				istrum=true;
+				isturn=true;
 				h=1;
 				rr.h=1;
 				yield return new WaitForSeconds(2.0f);
@@ -67,15 +67,15 @@ public class zhanglangAI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sent by EnmeyController.pathreturn; reverses walking direction and keeps istrum in step with
+	/// Sent by EnmeyController.pathreturn; reverses walking direction and keeps isturn in step with
 	/// it.
 	/// </summary>
 	void  bepathreturn ( bool pathlaoshu  ){
 		h=h*-1;
 		if(h==1){
-			istrum=true;
+			isturn=true;
 		}else if(h==-1){
-			istrum=false;
+			isturn=false;
 		}
 		rr.h=h;
 	}
