@@ -70,17 +70,17 @@ public class ghostAII : MonoBehaviour {
 		if(ishide){
 			ishide=false;
 			gameObject.tag = "enemy";
-			iTween.ValueTo(gameObject, iTween.Hash("from", .08f, "to", 1f, "time", 1, "onUpdate", "HPBar0Tween"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", .08f, "to", 1f, "time", 1, "onUpdate", "alphaTween"));
 
 		}else{
 			ishide=true;
 			gameObject.tag = "Untagged";
-			iTween.ValueTo(gameObject, iTween.Hash("from", 1f, "to", .08f, "time", 1, "onUpdate", "HPBar0Tween"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 1f, "to", .08f, "time", 1, "onUpdate", "alphaTween"));
 		}
 		yield return new WaitForSeconds (5f);
 		StartCoroutine(dohide());
 	}
-	void HPBar0Tween(float val){
+	void alphaTween(float val){
 		enAm.color=new Color(1f,1f,1f,val);
 	}
 	// Update is called once per frame

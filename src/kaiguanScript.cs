@@ -8,13 +8,13 @@ public class kaiguanScript : MonoBehaviour
 {
     public GameObject shuizhu;
     private shuizhuScript szsc;
-    private int flag;
+    private int touchcount;
 
 
     void Start()
     {
         szsc = (shuizhuScript)shuizhu.GetComponent("shuizhuScript");
-        flag = 0;
+        touchcount = 0;
 
     }
 
@@ -27,12 +27,12 @@ public class kaiguanScript : MonoBehaviour
             if (!szsc.ispeng)
             {
                 // Touches while ispeng is true play the sound and rotate but don't count.
-                flag++;
+                touchcount++;
             }
-            if (flag == 3)
+            if (touchcount == 3)
             {
                 szsc.dopeng();
-                flag = 0;
+                touchcount = 0;
             }
         }
 

@@ -21,7 +21,7 @@ public class xixueguiBossAi : MonoBehaviour
 
 
     private GameObject levelfalish;
-    int flag;
+    int shownseconds;
 
     // Use this for initialization
     void Start()
@@ -33,7 +33,7 @@ public class xixueguiBossAi : MonoBehaviour
         ishide = true;
         islive = true;
         isheartstarted = false;
-        flag = 0;
+        shownseconds = 0;
         mainAiScript = (level6_3)GameObject.Find("Main Camera").GetComponent("level6_3");
         rr = (EnmeyController)gameObject.GetComponent("EnmeyController");
         levelfalish = (GameObject)Resources.Load("levelfalishPrafab");
@@ -46,14 +46,14 @@ public class xixueguiBossAi : MonoBehaviour
         // Untagged while fading so it can't be hit; doshowdone tags it "enemy".
         gameObject.tag = "Untagged";
         enAm.color = new Color(1, 1, 1, 0);
-        flag = 0;
+        shownseconds = 0;
         ishide = true;
-        iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", 1.0f, "time", 1.5, "onUpdate", "HPBar0Tween", "onComplete", "doshowdone"));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", 1.0f, "time", 1.5, "onUpdate", "fadeInTween", "onComplete", "doshowdone"));
     }
 
     IEnumerator doshowdone()
     {
-        flag = 0;
+        shownseconds = 0;
         ishide = false;
         gameObject.tag = "enemy";
         // heart starts only once per clone; later rounds reuse the same loop.
@@ -67,14 +67,14 @@ public class xixueguiBossAi : MonoBehaviour
     }
 
     /// <summary>
-    /// Ticks once a second. flag counts visible seconds, and the attack comes when flag &gt; 2 (4th
-    /// tick), or flag &gt; 0 once no lives are left.
+    /// Ticks once a second. shownseconds counts visible seconds, and the attack comes when it is
+    /// &gt; 2 (4th tick), or &gt; 0 once no lives are left.
     /// </summary>
     IEnumerator heart()
     {
         if (mainAiScript.livecount > 0)
         {
-            if (flag > 2)
+            if (shownseconds > 2)
             {
 
                 doattack();
@@ -85,7 +85,7 @@ public class xixueguiBossAi : MonoBehaviour
         else
         {
 
-            if (flag > 0)
+            if (shownseconds > 0)
             {
                 doattack();
             }
@@ -93,7 +93,7 @@ public class xixueguiBossAi : MonoBehaviour
 
         if (!ishide)
         {
-            flag++;
+            shownseconds++;
         }
 
         yield return new WaitForSeconds(1);
@@ -110,7 +110,7 @@ public class xixueguiBossAi : MonoBehaviour
 
         gameObject.tag = "Untagged";
         ishide = true;
-        flag = 0;
+        shownseconds = 0;
         enAm.renderer.enabled = false;
         baoza.renderer.enabled = true;
         baoza.Play("explosion");
@@ -188,7 +188,7 @@ public class xixueguiBossAi : MonoBehaviour
                 {
                     // Hidden at once so a second hit in the same round doesn't count again.
                     ishide = true;
-                    flag = 0;
+                    shownseconds = 0;
                     mainAiScript.doshanshuo();
                 }
 
@@ -215,7 +215,7 @@ public class xixueguiBossAi : MonoBehaviour
     public void doover()
     {
         ishide = true;
-        flag = 0;
+        shownseconds = 0;
         enAm.renderer.enabled = false;
         baoza.renderer.enabled = true;
         baoza.Play("explosion");
@@ -235,7 +235,7 @@ public class xixueguiBossAi : MonoBehaviour
     public IEnumerator shanshuo()
     {
         ishide = true;
-        flag = 0;
+        shownseconds = 0;
 
         enAm.renderer.enabled = false;
         yield return new WaitForSeconds(0.1f);
@@ -252,7 +252,7 @@ public class xixueguiBossAi : MonoBehaviour
 
         // The onUpdate/onComplete names are looked up by string. Renaming these methods breaks the
         // tween.
-        iTween.ValueTo(gameObject, iTween.Hash("from", 1.0f, "to", 0f, "time", 1, "onUpdate", "HPBar1Tween", "onComplete", "dohidedone"));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 1.0f, "to", 0f, "time", 1, "onUpdate", "fadeOutTween", "onComplete", "dohidedone"));
 
 
     }
@@ -265,14 +265,14 @@ public class xixueguiBossAi : MonoBehaviour
     }
 
 
-    void HPBar1Tween(float val)
+    void fadeOutTween(float val)
     {
 
         enAm.color = new Color(1f, 1f, 1f, val);
 
     }
 
-    void HPBar0Tween(float val)
+    void fadeInTween(float val)
     {
         enAm.color = new Color(1f, 1f, 1f, val);
     }
