@@ -31,7 +31,7 @@ public class Btn : MonoBehaviour
 		m_fScaleWidth = Screen.width / m_fScreenWidth;
 		m_fScaleHeight = Screen.height / m_fScreenHeight;
 		origin = jpbtn.transform.localScale;
-		turnbig=new Vector3(origin.x*1.1f,origin.y*1.1f,origin.z);
+		turnbig=new Vector3(origin.x*targetScale,origin.y*targetScale,origin.z);
 		dd = new Color(0.08f,0.08f,0.08f,0.502f);
 		dda=new Color(0.502f,0.502f,0.502f,0.502f);
 		dds=new Color(1.004f,1.004f,1.004f,1.004f);
@@ -45,7 +45,7 @@ public class Btn : MonoBehaviour
 			thbtn.transform.position=new Vector3(0.5632449f,-0.6935749f,thbtn.transform.position.z);
 			origin = jpbtn.transform.localScale;
 			// The pressed scale is recomputed so it stays 10% above the new resting scale.
-			turnbig=new Vector3(origin.x*1.1f,origin.y*1.1f,origin.z);
+			turnbig=new Vector3(origin.x*targetScale,origin.y*targetScale,origin.z);
 		}
 		int changeValue=235;
 		if (Screen.width>1000) {
