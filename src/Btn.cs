@@ -15,7 +15,7 @@ public class Btn : MonoBehaviour
 	private RaycastHit hit;
 	private float pressedWaitTime;
 	public bool canThrow;
-	private Color dd,dda,dds;
+	private Color dimColor,halfColor,fullColor;
 	public string messageName=string.Empty;
 	private Vector3 origin;//保留原有图形的大小
 	private Vector3 turnbig;
@@ -32,9 +32,9 @@ public class Btn : MonoBehaviour
 		m_fScaleHeight = Screen.height / m_fScreenHeight;
 		origin = jpbtn.transform.localScale;
 		turnbig=new Vector3(origin.x*targetScale,origin.y*targetScale,origin.z);
-		dd = new Color(0.08f,0.08f,0.08f,0.502f);
-		dda=new Color(0.502f,0.502f,0.502f,0.502f);
-		dds=new Color(1.004f,1.004f,1.004f,1.004f);
+		dimColor = new Color(0.08f,0.08f,0.08f,0.502f);
+		halfColor=new Color(0.502f,0.502f,0.502f,0.502f);
+		fullColor=new Color(1.004f,1.004f,1.004f,1.004f);
 		// Screens wider than 1000 pixels get smaller buttons; their x positions are replaced again
 		// below, so only scale, y and z stay.
 		if(Screen.width>1000)
@@ -81,11 +81,11 @@ public class Btn : MonoBehaviour
             // otherwise.
             if(!canThrow)
 			{
-			   thbtn.color=dd;
+			   thbtn.color=dimColor;
 			}
 			else
 			{
-			   thbtn.color=dds;
+			   thbtn.color=fullColor;
 			}
 			int fingerCount=Input.touchCount;
 			// Each touch is handled on its own, so both buttons can be held at once.

@@ -1,17 +1,17 @@
 using UnityEngine;
 
 public class DeathAreaScript : MonoBehaviour {
-	ThirdPersonControllers thrtep;
+	ThirdPersonControllers pl;
 
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "Player") {
 			
 			
-			thrtep=(ThirdPersonControllers)other.GetComponent("ThirdPersonControllers");
+			pl=(ThirdPersonControllers)other.GetComponent("ThirdPersonControllers");
 			// The player dies here only if still alive and only while GlobalVar.isable is set.
-			if(thrtep.isliving && GlobalVar.isable){
+			if(pl.isliving && GlobalVar.isable){
 				
-				thrtep.death();
+				pl.death();
 			}
 		}
 	}

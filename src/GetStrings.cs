@@ -13,15 +13,15 @@ public class GetStrings : MonoBehaviour {
 	/// </summary>
 	public static Texture  getstr ( string  name  ){
 		Texture t;
-		string tem="en";
+		string folder="en";
 		if(GlobalVar.language=="Chinese"){
-			tem="zh";
+			folder="zh";
 		}else if(GlobalVar.language=="Japanese"){
-			tem="jp";
+			folder="jp";
 		}else if(GlobalVar.language=="Korean"){
-			tem="co";
+			folder="co";
 		}
-		t=(Texture)Resources.Load("language/"+tem+"/"+name);
+		t=(Texture)Resources.Load("language/"+folder+"/"+name);
 		return t;
 	}
 }

@@ -10,9 +10,9 @@ public class backtoindexBtn : MonoBehaviour {
 	    void OnClick () {
         // The loading object has to be activated before its component is used to switch scenes.
         ld.active = true;
-        loading a = (loading)ld.GetComponent("loading");
+        loading theld = (loading)ld.GetComponent("loading");
         // Input is switched off while the next scene loads.
         GlobalVar.isable = false;
-        a.show("index");
+        theld.show("index");
     }
 }

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class daijianScript : MonoBehaviour {
-	private ThirdPersonControllers thrtep;
+	private ThirdPersonControllers pl;
     // Use this for initialization
     void Start () {
-        thrtep = (ThirdPersonControllers)GameObject.Find("ThePlayer").GetComponent("ThirdPersonControllers");
+        pl = (ThirdPersonControllers)GameObject.Find("ThePlayer").GetComponent("ThirdPersonControllers");
 
 
 
@@ -16,7 +16,7 @@ public class daijianScript : MonoBehaviour {
             // Drops the player 3 units so they leave the trigger and are not hit again straight
             // away.
             other.transform.position =new Vector3(other.transform.position.x,other.transform.position.y-3);
-            thrtep.minuslife();
+            pl.minuslife();
         }
     }
 }

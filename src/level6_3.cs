@@ -111,24 +111,24 @@ public class level6_3 : MonoBehaviour
     /// </summary>
     public void startboss()
     {
-        // Range with ints excludes the max, so df is 0, 1 or 2, and exactly one clone is true.
-        int df = Random.Range(0, 3);
+        // Range with ints excludes the max, so trueclone is 0, 1 or 2: one clone is true.
+        int trueclone = Random.Range(0, 3);
 
-        if (df == 0)
+        if (trueclone == 0)
         {
             x1s.istrue = true;
             x2s.istrue = false;
             x3s.istrue = false;
 
         }
-        else if (df == 1)
+        else if (trueclone == 1)
         {
             x1s.istrue = false;
             x2s.istrue = true;
             x3s.istrue = false;
 
         }
-        else if (df == 2)
+        else if (trueclone == 2)
         {
             x1s.istrue = false;
             x2s.istrue = false;

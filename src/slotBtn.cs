@@ -17,17 +17,17 @@ public class slotBtn : MonoBehaviour {
         if(GlobalVar.readslot(nowslot)==1){
             IndexGreatUUID.cjLevel();
             ld.active = true;
-            loading b = (loading)ld.GetComponent("loading");
+            loading theld = (loading)ld.GetComponent("loading");
             GlobalVar.isable = false;
-            b.show(GlobalVar.nowMainLevel);
+            theld.show(GlobalVar.nowMainLevel);
         } else if(GlobalVar.readslot(nowslot)==0){
             GlobalVar.saveslot();
             GlobalVar.readslot(nowslot);
             IndexGreatUUID.cjLevel();
             ld.active = true;
-            loading b = (loading)ld.GetComponent("loading");
+            loading theld = (loading)ld.GetComponent("loading");
             GlobalVar.isable = false;
-            b.show("0-0");
+            theld.show("0-0");
         }
         // Runs in every case, including when readslot returns neither 0 nor 1.
         btndo.btn("slot");
