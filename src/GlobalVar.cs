@@ -19,7 +19,7 @@ public static class GlobalVar {
 	public static int nowLife = 3;//心
 	public static bool lostflag;
 	/// <summary>
-	/// No ad service is named in the code, so the wish is kept here for a banner to follow.
+	/// Whether the ad banner is wanted; the life-lost screen turns it off.
 	/// </summary>
 	public static bool adsOn;
 	public static string language = languageName();
