@@ -126,9 +126,9 @@ public class jiangsiAI : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other) {
 		if (other.gameObject.tag == "CubeThing"&&islive) {
-			TheCubeThingScript tt= (TheCubeThingScript)other.gameObject.GetComponent("TheCubeThingScript");
+			TheCubeThingScript cube= (TheCubeThingScript)other.gameObject.GetComponent("TheCubeThingScript");
 			// A CubeThing kills it only while that cube is attacking and neither one is hidden.
-			if(tt.isattck&&!tt.ishide&&!ishide){
+			if(cube.isattck&&!cube.ishide&&!ishide){
 				islive=false;
 				// iTween is removed before adding a light, gravity-free Rigidbody so the tween no
 				// longer drives the position.

@@ -44,8 +44,8 @@ public class mifengAI : MonoBehaviour {
 		// A CubeThing attack only frees it from its path; no force is applied and the controllers
 		// stay on.
 		if (other.gameObject.tag == "CubeThing"&&islive) {
-			TheCubeThingScript tt= (TheCubeThingScript)other.gameObject.GetComponent("TheCubeThingScript");
-			if(tt.isattck&&!tt.ishide){
+			TheCubeThingScript cube= (TheCubeThingScript)other.gameObject.GetComponent("TheCubeThingScript");
+			if(cube.isattck&&!cube.ishide){
 				islive=false;
 				Destroy(gameObject.GetComponent("iTween"));
 				gameObject.AddComponent("Rigidbody");

@@ -153,13 +153,13 @@ float height;
 	 
 	  if(other.gameObject.tag =="CubeThing" && islive==true){
 	 
-	 TheCubeThingScript ts;
+	 TheCubeThingScript cube;
 	 
-     ts  = (TheCubeThingScript)(other.gameObject.GetComponent("TheCubeThingScript"));
+     cube  = (TheCubeThingScript)(other.gameObject.GetComponent("TheCubeThingScript"));
 	 
 	 // A cube kills only while it is attacking and not hidden. It adds the rigidbody but gives no
 	 // push.
-	 if(ts.isattck==true && ts.ishide==false){
+	 if(cube.isattck==true && cube.ishide==false){
 	 
 	 islive=false;
 	 
